@@ -1,0 +1,4 @@
+// Stand-in for the Boo runtime's namespace.
+namespace Boo.Lang
+{
+}
