@@ -1,4 +1,0 @@
-// Stand-in for the Boo runtime's namespace.
-namespace Boo.Lang
-{
-}
