@@ -142,13 +142,13 @@ public class CuentaAtras : MonoBehaviour
 
 	public virtual void OpenFlags()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("enemy");
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");
 		// Every "enemy" object must carry WaypointsCar, or the cast yields null and Openflag
 		// throws.
-		listWaypointsCar = new WaypointsCar[array.Length];
-		for (int i = 0; i < array.Length; i++)
+		listWaypointsCar = new WaypointsCar[enemies.Length];
+		for (int i = 0; i < enemies.Length; i++)
 		{
-			((WaypointsCar)array[i].GetComponent(typeof(WaypointsCar))).Openflag();
+			((WaypointsCar)enemies[i].GetComponent(typeof(WaypointsCar))).Openflag();
 		}
 		((Car)GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(Car))).Openflag();
 	}

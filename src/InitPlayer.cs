@@ -39,12 +39,10 @@ public class InitPlayer : MonoBehaviour
 
 	public virtual void SetPower()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("enemy");
-		Car[] array2 = new Car[array.Length];
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");
+		for (int i = 0; i < enemies.Length; i++)
 		{
-			array2[i] = (Car)array[i].GetComponent(typeof(Car));
-			SetPowerByScript(array2[i], level);
+			SetPowerByScript((Car)enemies[i].GetComponent(typeof(Car)), level);
 		}
 	}
 
