@@ -65,7 +65,7 @@ public class CuentaAtras : MonoBehaviour
 		elapsedTime += Time.deltaTime;
 		// Frames landing exactly on 1, 2 or 3 seconds match no band and do nothing; the next frame
 		// catches up.
-		if (!(elapsedTime >= 1f) && !(elapsedTime <= 0f))
+		if (elapsedTime < 1f && elapsedTime > 0f)
 		{
 			// Each paso flag makes its stage's beep, texture and resize happen once, although the
 			// band spans many frames.
@@ -82,7 +82,7 @@ public class CuentaAtras : MonoBehaviour
 				paso0 = true;
 			}
 		}
-		else if (!(elapsedTime <= 1f) && !(elapsedTime >= 2f))
+		else if (elapsedTime > 1f && elapsedTime < 2f)
 		{
 			if (!paso1)
 			{
@@ -100,7 +100,7 @@ public class CuentaAtras : MonoBehaviour
 				transform.position = position;
 			}
 		}
-		else if (!(elapsedTime <= 2f) && !(elapsedTime >= 3f))
+		else if (elapsedTime > 2f && elapsedTime < 3f)
 		{
 			if (!paso2)
 			{
@@ -118,7 +118,7 @@ public class CuentaAtras : MonoBehaviour
 				transform.position = position;
 			}
 		}
-		else if (!(elapsedTime <= 3f) && !(elapsedTime >= 3.5f))
+		else if (elapsedTime > 3f && elapsedTime < 3.5f)
 		{
 			if (!paso3)
 			{
@@ -131,7 +131,7 @@ public class CuentaAtras : MonoBehaviour
 			pitido1.pitch = 2f;
 			pitido1.Play();
 		}
-		else if (!(elapsedTime <= 3.5f))
+		else if (elapsedTime > 3.5f)
 		{
 			// Runs once, because the object is destroyed here; it needs karts tagged "enemy" and
 			// "Player" to exist by 3.5 seconds.
